@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+namespace AmnesiaOfWho.Screens
+{
+    public partial class Level2_extra : Level_extra
+    {
+        /// <summary>
+        /// Its own XAML supplies this level's bonus screen content.
+        /// </summary>
+        public Level2_extra()
+        {
+            InitializeComponent();
+        }
+    }
+}

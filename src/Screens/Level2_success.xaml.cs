@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using AmnesiaOfWho.Controls;
+
+namespace AmnesiaOfWho.Screens
+{
+    public partial class Level2_success : Level_success
+    {
+        /// <summary>
+        /// Its own XAML supplies this level's success pictures and animation.
+        /// </summary>
+        public Level2_success()
+        {
+            InitializeComponent();
+        }
+	}
+}

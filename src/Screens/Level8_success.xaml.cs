@@ -1,0 +1,23 @@
+#region
+
+using System.IO.IsolatedStorage;
+using System.Windows;
+using System.Windows.Controls;
+using AmnesiaOfWho.Utils;
+using DorvaVio;
+
+#endregion
+
+namespace AmnesiaOfWho.Screens
+{
+    public partial class Level8_success
+    {
+        /// <summary>
+        /// Only loads the XAML for the success screen.
+        /// </summary>
+        public Level8_success()
+        {
+            InitializeComponent();
+        }
+    }
+}
