@@ -1,8 +1,7 @@
-using AmnesiaOfWho.Audio;
+using AmnesiaOfWho.Utils;
 using AmnesiaOfWho.Models;
 using System;
 using System.Windows;
-using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using Utils.Extensions;
@@ -40,7 +39,7 @@ namespace AmnesiaOfWho.Screens
         public const double MUSIC_ON_VOLUME = 0.5;
 
         // Game Objects
-        public static Sounds sounds = new Sounds();
+        public static SoundManager sounds = new SoundManager();
         public static MediaElement _playerSFX; // to workaround binding problem for global sounds.Play(key)
         public static MediaElement _playerMusic;
 
