@@ -140,6 +140,24 @@ namespace AmnesiaOfWho.Screens
 
         ImageFlipMatchCanvas flipMatchCanvas;
 
+        // Named parts of Level.xaml, filled at once by InitializeComponent
+        Image imgLevel;
+        ContentPresenter layerLevel;
+        TextBlock tries;
+        TextBlock time;
+        TextBlock menu;
+        TextBlock pause;
+
+        /// <summary>
+        /// Loads this class's own markup onto the screen and looks its parts up at once: the next
+        /// markup loaded onto the same object brings a new name scope.
+        /// </summary>
+        public new void InitializeComponent()
+        {
+            Application.LoadComponent(this, new Uri("/AmnesiaOfWho;component/Screens/Level.xaml", UriKind.Relative));
+            LoadNames();
+        }
+
         /// <summary>
         /// Reaching zero fails the level only if the canvas has not already succeeded, so a
         /// mismatch on the final pair does not override a win.

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using POSE;
 using System.Windows.Media.Effects;
 using AmnesiaOfWho.Controls;
 

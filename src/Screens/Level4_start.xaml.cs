@@ -1,7 +1,6 @@
 #region
 
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;

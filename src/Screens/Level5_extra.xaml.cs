@@ -1,7 +1,6 @@
 #region
 
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 

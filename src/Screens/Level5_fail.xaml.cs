@@ -2,7 +2,6 @@
 
 using System.Timers;
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 
 #endregion
 

@@ -1,7 +1,6 @@
 #region
 
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 
 #endregion
 

@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using AmnesiaOfWho.Controls;
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 
 #endregion
 

@@ -3,7 +3,6 @@
 using System.Windows.Controls;
 using System.Windows.Threading;
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.IO.IsolatedStorage;
 using System.Windows;
 using System.Windows.Controls;
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 
 #endregion
 

@@ -83,6 +83,23 @@ namespace AmnesiaOfWho.Screens
 			time.Text = Game.timeRemaining.ToString(@"mm\:ss");
 		}
 
+		// Named parts of Level_extra.xaml, filled at once by InitializeComponent
+		Canvas canvas;
+		Image imgBackground;
+		TextBlock tries;
+		TextBlock time;
+		TextBlock menu;
+
+		/// <summary>
+		/// Loads this class's own markup onto the screen and looks its parts up at once: the next
+		/// markup loaded onto the same object brings a new name scope.
+		/// </summary>
+		public new void InitializeComponent()
+		{
+			Application.LoadComponent(this, new Uri("/AmnesiaOfWho;component/Screens/Level_extra.xaml", UriKind.Relative));
+			LoadNames();
+		}
+
 		public event EventHandler SelectedNext;
 
 		/// <summary>

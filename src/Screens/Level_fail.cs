@@ -78,6 +78,22 @@ namespace AmnesiaOfWho.Screens
 			}
 		}
 
+		// Named parts of Level_fail.xaml, filled at once by InitializeComponent
+		AnimationCanvas animation;
+		Canvas canvas;
+		Image imgBackground;
+		TextBlock menu;
+
+		/// <summary>
+		/// Loads this class's own markup onto the screen and looks its parts up at once: the next
+		/// markup loaded onto the same object brings a new name scope.
+		/// </summary>
+		public new void InitializeComponent()
+		{
+			Application.LoadComponent(this, new Uri("/AmnesiaOfWho;component/Screens/Level_fail.xaml", UriKind.Relative));
+			LoadNames();
+		}
+
 		public event EventHandler SelectedRetry;
 
 		/// <summary>

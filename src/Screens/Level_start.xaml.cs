@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using POSE;
 using System.Windows.Media.Effects;
 
 namespace AmnesiaOfWho.Screens
@@ -111,6 +110,23 @@ namespace AmnesiaOfWho.Screens
             LoadNames();
             if (newOverlay2ImageSource != oldOverlay2ImageSource && imgOverlay2 != null)
                 imgOverlay2.Source = newOverlay2ImageSource;
+        }
+
+        // Named parts of Level_start.xaml, filled at once by InitializeComponent
+        Canvas canvas;
+        Image imgBackground;
+        Image imgOverlay1;
+        Image imgOverlay2;
+        TextBlock menu;
+
+        /// <summary>
+        /// Loads this class's own markup onto the screen and looks its parts up at once: the next
+        /// markup loaded onto the same object brings a new name scope.
+        /// </summary>
+        public new void InitializeComponent()
+        {
+            Application.LoadComponent(this, new Uri("/AmnesiaOfWho;component/Screens/Level_start.xaml", UriKind.Relative));
+            LoadNames();
         }
 
         //button received events

@@ -134,6 +134,25 @@ namespace AmnesiaOfWho.Screens
                 imgOverlay3.Source = newOverlay3ImageSource;
         }
 
+        // Named parts of Level_success.xaml, filled at once by InitializeComponent
+        AnimationCanvas animation;
+        Canvas canvas;
+        Image imgBackground;
+        Image imgOverlay1;
+        Image imgOverlay2;
+        Image imgOverlay3;
+        TextBlock menu;
+
+        /// <summary>
+        /// Loads this class's own markup onto the screen and looks its parts up at once: the next
+        /// markup loaded onto the same object brings a new name scope.
+        /// </summary>
+        public new void InitializeComponent()
+        {
+            Application.LoadComponent(this, new Uri("/AmnesiaOfWho;component/Screens/Level_success.xaml", UriKind.Relative));
+            LoadNames();
+        }
+
         //button received events
         private event EventHandler selectedNext;
         public event EventHandler SelectedNext

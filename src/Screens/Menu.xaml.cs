@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using AmnesiaOfWho.Utils;
-using DorvaVio;
 
 #endregion
 

@@ -12,6 +12,21 @@ namespace AmnesiaOfWho.Screens
     [ContentProperty("ScreenContent")]
     public partial class Screen : UserControl
     {
+        // Named parts of Screen.xaml, filled at once by InitializeComponent
+        Canvas layerBackground;
+        ContentPresenter layerForeground;
+
+        /// <summary>
+        /// Loads this class's own markup onto the screen and looks its parts up at once: the next
+        /// markup loaded onto the same object brings a new name scope.
+        /// </summary>
+        public void InitializeComponent()
+        {
+            Application.LoadComponent(this, new Uri("/AmnesiaOfWho;component/Screens/Screen.xaml", UriKind.Relative));
+            layerBackground = (Canvas)FindName("layerBackground");
+            layerForeground = (ContentPresenter)FindName("layerForeground");
+        }
+
         public Screen()
         {
             InitializeComponent();
