@@ -92,15 +92,12 @@ namespace AmnesiaOfWho
 
             // A new source is opened before it plays; Playing only comes with MediaOpened.
             isOpened = false;
-            isPlayRequested = false;
+            isPlayRequested = Source != null && AutoPlay;
             markerTimer.Stop();
             lastPosition = TimeSpan.Zero;
             CurrentState = Source == null ? MediaElementState.Closed : MediaElementState.Opening;
-            if (Source != null && AutoPlay)
-            {
-                isPlayRequested = true;
+            if (isPlayRequested)
                 base.Play();
-            }
         }
 
         private void StartPlaying()
