@@ -35,13 +35,15 @@ namespace AmnesiaOfWho.Screens
         public Level()
         {
             InitializeComponent();
-            // Runs on every Loaded, so the menu, pause and tick handlers are attached again each
-            // time the screen reloads.
+            // Runs on every Loaded; the menu, pause and tick handlers are taken off before they
+            // are attached, so a screen that loads again still has each of them once.
             Loaded += (s, e) =>
             {
                 Game.PlayMusic("SecondaryLoop3.mp3");
                 LoadNames();
+                menu.MouseLeftButtonDown -= menu_MouseLeftButtonDown;
                 menu.MouseLeftButtonDown += menu_MouseLeftButtonDown;
+                pause.MouseLeftButtonDown -= pause_MouseLeftButtonDown;
                 pause.MouseLeftButtonDown += pause_MouseLeftButtonDown;
                 if (Game.options.IsTriesOn)
                 {
@@ -50,6 +52,7 @@ namespace AmnesiaOfWho.Screens
                 if (Game.options.IsTimeOn)
                 {
                     UpdateTime();
+                    timer.Tick -= timer_Tick;
                     timer.Tick += timer_Tick;
                     timer.Start();
                 }
@@ -125,10 +128,12 @@ namespace AmnesiaOfWho.Screens
         protected ImageFlipMatchCanvas FlipMatchCanvas
         {
             get { return flipMatchCanvas; }
-            // Applies the current options and wires match events on each assignment; assigning the
-            // same canvas twice subscribes the handlers twice.
+            // Applies the current options and wires match events when a new canvas is assigned;
+            // assigning the same canvas again, as each Loaded does, changes nothing.
             set
             {
+                if (flipMatchCanvas == value)
+                    return;
                 flipMatchCanvas = value;
                 value.Peek = Game.options.IsPeekOn;
                 value.ShuffleMismatch = Game.options.IsShuffleOn;
