@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Threading;
 
 namespace AmnesiaOfWho.Utils
 {
@@ -99,14 +100,14 @@ namespace AmnesiaOfWho.Utils
         }
 
         /// <summary>
-        /// Spins until the state is no longer Playing. Sleep(0) only gives up the rest of the time
-        /// slice, so this keeps the thread busy until then.
+        /// Spins until the state is no longer Playing. Each turn runs the player's dispatcher queue,
+        /// so the events that end playback still arrive when this is called on the UI thread.
         /// </summary>
         public void WaitIfPlaying(MediaElement player)
         {
             while (player.CurrentState == MediaElementState.Playing)
             {
-                Thread.Sleep(0);
+                player.Dispatcher.Invoke(new Action(delegate { }), DispatcherPriority.Background);
             }
         }
     }
