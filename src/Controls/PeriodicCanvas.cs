@@ -50,6 +50,9 @@ namespace AmnesiaOfWho.Controls
         // Disposing
         private bool disposed = false;
 
+        // Whether the timer was running when the canvas was taken out of the view
+        private bool resume = false;
+
         // The timer that makes the calls
         protected DispatcherTimer timer = new DispatcherTimer();
         protected Random randomizer = new Random();
@@ -77,6 +80,20 @@ namespace AmnesiaOfWho.Controls
                     this.UpdateInterval();
 
                 this.OnTick();
+            };
+
+            // Out of the view the timer is stopped, so the dispatcher no longer holds the canvas
+            // and ticks it; back in the view it runs again if it was running before.
+            this.Unloaded += (s, e) =>
+            {
+                this.resume = this.timer != null && this.timer.IsEnabled;
+                if (this.resume)
+                    this.Stop();
+            };
+            this.Loaded += (s, e) =>
+            {
+                if (this.resume && this.timer != null)
+                    this.Start();
             };
 
             // Apply property and simulate event
