@@ -56,17 +56,17 @@ namespace AmnesiaOfWho.Controls
 
             if (palindrome)
             {
-                // Direction flips at either end before stepping. With 3 children this gives
-                // 0,1,2,1,0,1,...
-                if (index == 0 || index == count - 1)
+                // Direction flips at the end it is heading for, before stepping. With 3 children
+                // this gives 0,1,2,1,0,1,...
+                if ((index == 0 && direction == FlowDirection.RightToLeft)
+                    || (index == count - 1 && direction == FlowDirection.LeftToRight))
                     SwitchDirection();
             }
 
             // Next item depends on direction ⨝ [0..Count)
             Int32 delta = direction == FlowDirection.LeftToRight ? 1 : -1;
-            // Math.Abs maps 0-1 to 1, so a right-to-left step from 0 in non-palindrome mode goes
-            // to 1, not to the last child.
-            index = Math.Abs(index + delta) % count;
+            // Adding count first makes a right-to-left step from 0 wrap round to the last child.
+            index = (index + delta + count) % count;
 
             Children[index].Visibility = Visibility.Visible;
 
