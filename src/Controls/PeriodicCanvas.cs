@@ -86,13 +86,13 @@ namespace AmnesiaOfWho.Controls
             // and ticks it; back in the view it runs again if it was running before.
             this.Unloaded += (s, e) =>
             {
-                this.resume = this.timer != null && this.timer.IsEnabled;
+                this.resume = !this.disposed && this.IsStarted;
                 if (this.resume)
                     this.Stop();
             };
             this.Loaded += (s, e) =>
             {
-                if (this.resume && this.timer != null)
+                if (this.resume && !this.disposed)
                     this.Start();
             };
 
