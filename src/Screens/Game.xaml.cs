@@ -94,7 +94,7 @@ namespace AmnesiaOfWho.Screens
         public bool IsExtraScreenAvailable
         {
             get { return (options.IsTriesOn && triesRemaining != 0)
-                || (options.IsTimeOn && timeRemaining != System.TimeSpan.Zero); }
+                || (options.IsTimeOn && timeRemaining != TimeSpan.Zero); }
         }
 
         public static double MusicVolume
@@ -145,8 +145,7 @@ namespace AmnesiaOfWho.Screens
         public static void InitCounters()
         {
             triesRemaining = MAX_TRIES;
-            // Adding MAX_TIME to zero still yields a plain copy of the two-minute limit.
-            timeRemaining = TimeSpan.Zero + MAX_TIME;
+            timeRemaining = MAX_TIME;
         }
 
         private void InitSounds()
@@ -157,7 +156,7 @@ namespace AmnesiaOfWho.Screens
 
             // The argument 1.65 / 10 gives 0.165 seconds, the offset passed to SetLooping for the
             // music player.
-            sounds.SetLooping(_playerMusic, System.TimeSpan.FromSeconds(1.65 / 10));
+            sounds.SetLooping(_playerMusic, TimeSpan.FromSeconds(1.65 / 10));
         }
 
         public static void PlaySFX(string key)
@@ -640,12 +639,12 @@ namespace AmnesiaOfWho.Screens
         {
             switch (e.PropertyName)
             {
-                case "IsSoundsOn":
+                case COptions.PROPERTY_SOUNDS:
                     // Switching sounds off sets volume to zero rather than stopping playback, so
                     // turning them back on only restores the level.
                     SFXVolume = options.IsSoundsOn ? SFX_ON_VOLUME : 0.0;
                     break;
-                case "IsMusicOn":
+                case COptions.PROPERTY_MUSIC:
                     MusicVolume = options.IsMusicOn ? MUSIC_ON_VOLUME : 0.0;
                     break;
             }
