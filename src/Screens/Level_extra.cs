@@ -104,11 +104,12 @@ namespace AmnesiaOfWho.Screens
 
 		/// <summary>
 		/// Grants the bonus before raising SelectedNext, so the next screen sees the raised
-		/// counters: 3 tries become 11, and MAX_TIME is added to the remaining time.
+		/// counters: MAX_TRIES is added to the tries (3 become 11), and MAX_TIME to the remaining
+		/// time.
 		/// </summary>
 		protected void OnSelectedNext()
 		{
-			Game.triesRemaining += 8;
+			Game.triesRemaining += Game.MAX_TRIES;
 			Game.timeRemaining += Game.MAX_TIME;
 			if (SelectedNext != null)
 			{
