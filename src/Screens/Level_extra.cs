@@ -57,10 +57,10 @@ namespace AmnesiaOfWho.Screens
 
 		private static void OnBackgroundImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var level_Extra = (Level_extra)d;
+			var screen = (Level_extra)d;
 			var oldBackgroundImageSource = (ImageSource)e.OldValue;
-			var newBackgroundImageSource = level_Extra.BackgroundImageSource;
-			level_Extra.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
+			var newBackgroundImageSource = screen.BackgroundImageSource;
+			screen.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
 		}
 
 		protected virtual void OnBackgroundImageSourceChanged(ImageSource oldBackgroundImageSource, ImageSource newBackgroundImageSource)

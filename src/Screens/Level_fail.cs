@@ -62,10 +62,10 @@ namespace AmnesiaOfWho.Screens
 
 		private static void OnBackgroundImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var level_Fail = (Level_fail)d;
+			var screen = (Level_fail)d;
 			var oldBackgroundImageSource = (ImageSource)e.OldValue;
-			var newBackgroundImageSource = level_Fail.BackgroundImageSource;
-			level_Fail.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
+			var newBackgroundImageSource = screen.BackgroundImageSource;
+			screen.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
 		}
 
 		protected virtual void OnBackgroundImageSourceChanged(ImageSource oldBackgroundImageSource, ImageSource newBackgroundImageSource)

@@ -49,10 +49,10 @@ namespace AmnesiaOfWho.Screens
         /// </summary>
         private static void OnBackgroundImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_start shape = (Level_start)d;
+            Level_start screen = (Level_start)d;
             ImageSource oldBackgroundImageSource = (ImageSource)e.OldValue;
-            ImageSource newBackgroundImageSource = shape.BackgroundImageSource;
-            shape.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
+            ImageSource newBackgroundImageSource = screen.BackgroundImageSource;
+            screen.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
         }
         /// <summary>
         /// Calls LoadNames first, so that a value set from XAML still reaches the Image even when
@@ -73,10 +73,10 @@ namespace AmnesiaOfWho.Screens
         }
         private static void OnOverlay1ImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_start shape = (Level_start)d;
+            Level_start screen = (Level_start)d;
             ImageSource oldOverlay1ImageSource = (ImageSource)e.OldValue;
-            ImageSource newOverlay1ImageSource = shape.Overlay1ImageSource;
-            shape.OnOverlay1ImageSourceChanged(oldOverlay1ImageSource, newOverlay1ImageSource);
+            ImageSource newOverlay1ImageSource = screen.Overlay1ImageSource;
+            screen.OnOverlay1ImageSourceChanged(oldOverlay1ImageSource, newOverlay1ImageSource);
         }
         /// <summary>
         /// Same pattern as the background: look up the names, then copy a changed source onto
@@ -97,10 +97,10 @@ namespace AmnesiaOfWho.Screens
         }
         private static void OnOverlay2ImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_start shape = (Level_start)d;
+            Level_start screen = (Level_start)d;
             ImageSource oldOverlay2ImageSource = (ImageSource)e.OldValue;
-            ImageSource newOverlay2ImageSource = shape.Overlay2ImageSource;
-            shape.OnOverlay2ImageSourceChanged(oldOverlay2ImageSource, newOverlay2ImageSource);
+            ImageSource newOverlay2ImageSource = screen.Overlay2ImageSource;
+            screen.OnOverlay2ImageSourceChanged(oldOverlay2ImageSource, newOverlay2ImageSource);
         }
         /// <summary>
         /// Same pattern for imgOverlay2.

@@ -50,10 +50,10 @@ namespace AmnesiaOfWho.Screens
         }
         private static void OnBackgroundImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_success shape = (Level_success)d;
+            Level_success screen = (Level_success)d;
             ImageSource oldBackgroundImageSource = (ImageSource)e.OldValue;
-            ImageSource newBackgroundImageSource = shape.BackgroundImageSource;
-            shape.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
+            ImageSource newBackgroundImageSource = screen.BackgroundImageSource;
+            screen.OnBackgroundImageSourceChanged(oldBackgroundImageSource, newBackgroundImageSource);
         }
         /// <summary>
         /// Looks up names first, then copies a changed source only if imgBackground was found.
@@ -73,10 +73,10 @@ namespace AmnesiaOfWho.Screens
         }
         private static void OnOverlay1ImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_success shape = (Level_success)d;
+            Level_success screen = (Level_success)d;
             ImageSource oldOverlay1ImageSource = (ImageSource)e.OldValue;
-            ImageSource newOverlay1ImageSource = shape.Overlay1ImageSource;
-            shape.OnOverlay1ImageSourceChanged(oldOverlay1ImageSource, newOverlay1ImageSource);
+            ImageSource newOverlay1ImageSource = screen.Overlay1ImageSource;
+            screen.OnOverlay1ImageSourceChanged(oldOverlay1ImageSource, newOverlay1ImageSource);
         }
         /// <summary>
         /// Same pattern for imgOverlay1.
@@ -96,10 +96,10 @@ namespace AmnesiaOfWho.Screens
         }
         private static void OnOverlay2ImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_success shape = (Level_success)d;
+            Level_success screen = (Level_success)d;
             ImageSource oldOverlay2ImageSource = (ImageSource)e.OldValue;
-            ImageSource newOverlay2ImageSource = shape.Overlay2ImageSource;
-            shape.OnOverlay2ImageSourceChanged(oldOverlay2ImageSource, newOverlay2ImageSource);
+            ImageSource newOverlay2ImageSource = screen.Overlay2ImageSource;
+            screen.OnOverlay2ImageSourceChanged(oldOverlay2ImageSource, newOverlay2ImageSource);
         }
         /// <summary>
         /// Same pattern for imgOverlay2.
@@ -119,10 +119,10 @@ namespace AmnesiaOfWho.Screens
         }
         private static void OnOverlay3ImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            Level_success shape = (Level_success)d;
+            Level_success screen = (Level_success)d;
             ImageSource oldOverlay3ImageSource = (ImageSource)e.OldValue;
-            ImageSource newOverlay3ImageSource = shape.Overlay3ImageSource;
-            shape.OnOverlay3ImageSourceChanged(oldOverlay3ImageSource, newOverlay3ImageSource);
+            ImageSource newOverlay3ImageSource = screen.Overlay3ImageSource;
+            screen.OnOverlay3ImageSourceChanged(oldOverlay3ImageSource, newOverlay3ImageSource);
         }
         /// <summary>
         /// Same pattern for imgOverlay3.
