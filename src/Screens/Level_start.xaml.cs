@@ -188,11 +188,11 @@ namespace AmnesiaOfWho.Screens
         {
             if (this.canvas != null)
                 return;
-            this.canvas = (System.Windows.Controls.Canvas)this.FindName("canvas");
+            this.canvas = (Canvas)this.FindName("canvas");
             this.imgBackground = (Image)this.FindName("imgBackground");
             this.imgOverlay1 = (Image)this.FindName("imgOverlay1");
             this.imgOverlay2 = (Image)this.FindName("imgOverlay2");
-            this.menu = (System.Windows.Controls.TextBlock)this.FindName("menu");
+            this.menu = (TextBlock)this.FindName("menu");
         }
     }
 }

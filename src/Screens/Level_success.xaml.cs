@@ -222,13 +222,13 @@ namespace AmnesiaOfWho.Screens
 		{
             if (this.animation != null)
                 return; // Already loaded.
-			this.animation = (AmnesiaOfWho.Controls.AnimationCanvas)this.FindName("animation");
-            this.canvas = (System.Windows.Controls.Canvas)this.FindName("canvas");
+			this.animation = (AnimationCanvas)this.FindName("animation");
+            this.canvas = (Canvas)this.FindName("canvas");
 			this.imgBackground = (Image)this.FindName("imgBackground");
 			this.imgOverlay1 = (Image)this.FindName("imgOverlay1");
 			this.imgOverlay2 = (Image)this.FindName("imgOverlay2");
 			this.imgOverlay3 = (Image)this.FindName("imgOverlay3");
-			this.menu = (System.Windows.Controls.TextBlock)this.FindName("menu");
+			this.menu = (TextBlock)this.FindName("menu");
         }
 
         /// <summary>
