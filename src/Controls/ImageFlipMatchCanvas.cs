@@ -247,7 +247,7 @@ namespace AmnesiaOfWho.Controls
                     flip.IsEnabled = this.Peek;
 
                     // Select
-                    ListExtensions.AddOnce(this.selected, flip);
+                    this.selected.AddOnce(flip);
                 }
                 else
                 {
