@@ -63,7 +63,7 @@ namespace AmnesiaOfWho.Controls
                     SwitchDirection();
             }
 
-            // Next item depends on direction ⨝ [0..Count)
+            // Next item depends on direction, within [0..Count)
             Int32 delta = direction == FlowDirection.LeftToRight ? 1 : -1;
             // Adding count first makes a right-to-left step from 0 wrap round to the last child.
             index = (index + delta + count) % count;

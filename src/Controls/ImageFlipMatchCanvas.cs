@@ -19,7 +19,7 @@ namespace AmnesiaOfWho.Controls
         // Stored selected
         protected List<ImageFlip> selected = new List<ImageFlip>();
 
-        // Lock for check itemPanel selection
+        // Lock for checking the selection
         private Boolean checking = false;
 
         public const Int32 DEFAULT_MATCHCOUNT = 2;

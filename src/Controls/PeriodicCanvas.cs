@@ -25,7 +25,7 @@ namespace AmnesiaOfWho.Controls
                                         typeof(PeriodicCanvas),
                                         new PropertyMetadata(true));
 
-        // Dependency property: MinInverval
+        // Dependency property: MinInterval
         public static readonly TimeSpan DEFAULT_MININTERVAL = new TimeSpan(0, 0, 1);
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace AmnesiaOfWho.Controls
             // Apply values for timer
             this.UpdateInterval();
 
-            this.timer.Tick += (soure, args) =>
+            this.timer.Tick += (source, args) =>
             {
                 // The new interval is applied before OnTick, so the wait before the next tick is
                 // already re-randomized.
