@@ -145,10 +145,10 @@ namespace AmnesiaOfWho.Models
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public void RaisePropertyChanged(String PropertyName)
+        public void RaisePropertyChanged(String propertyName)
         {
             if (this.PropertyChanged != null)
-                this.PropertyChanged(this, new PropertyChangedEventArgs(PropertyName));
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }
