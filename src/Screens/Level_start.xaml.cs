@@ -182,7 +182,7 @@ namespace AmnesiaOfWho.Screens
 
         /// <summary>
         /// Looks up named elements once. A non-null canvas is taken to mean every field is already
-        /// filled, so canvas must stay the last field to be looked up. Later calls return at once.
+        /// filled, as all are looked up in one call. Later calls return at once.
         /// </summary>
         protected void LoadNames()
         {
